@@ -28,6 +28,7 @@ namespace Microsoft.WindowsCE.Forms
 
         public MessageWindow()
         {
+            windows.Add(this);
             procedure = msg =>
             {
                 Message m = new Message { Msg = msg };
@@ -41,8 +42,6 @@ namespace Microsoft.WindowsCE.Forms
             set
             {
                 text = value;
-                if (!windows.Contains(this))
-                    windows.Add(this);
                 StandInSetWindowText(procedure, value);
             }
         }
