@@ -339,7 +339,7 @@ namespace SYSLIB
         {
             char[] Program = new char[MAX_PATH];
             if (ProgramFile.Length != 0)
-                Program = ProgramFile.ToCharArray();
+                Program = (ProgramFile + "\0").ToCharArray();
 
             return (SysSetPreloadProgram(LoadPriority, Program));
         }
@@ -867,11 +867,11 @@ namespace SYSLIB
         {
             char[] Program= new char[MAX_PATH];
             if (FileName.Length != 0)
-                Program = FileName.ToCharArray();
+                Program = (FileName + "\0").ToCharArray();
 
             char[] Param  = new char[MAX_PATH];
             if (Parameters.Length != 0)
-                Param = Parameters.ToCharArray();
+                Param = (Parameters + "\0").ToCharArray();
 
             return(SysSetFxKeyPrograms((uint)KeyCode, Program, Param));
         }

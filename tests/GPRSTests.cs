@@ -17,15 +17,15 @@ namespace SYSLIB.Tests
                 events.Add(e.NotifyEvent);
             };
 
-            Assert.True(gprs.SysGPRSDialUp("internet".ToCharArray()));
+            Assert.True(gprs.SysGPRSDialUp("internet\0".ToCharArray()));
             Assert.Equal(new[] { GPRSNotifyEventType.SYS_GPRS_EVENT_OPEN_PORT, GPRSNotifyEventType.SYS_GPRS_EVENT_AUTHENTICATED,
                 GPRSNotifyEventType.SYS_GPRS_EVENT_CONNECTED }, events);
             events.Clear();
-            Assert.True(gprs.SysGPRSHangUp("internet".ToCharArray()));
+            Assert.True(gprs.SysGPRSHangUp("internet\0".ToCharArray()));
             Assert.Equal(new[] { GPRSNotifyEventType.SYS_GPRS_EVENT_DISCONNECTED }, events);
 
             events.Clear();
-            Assert.False(gprs.SysGPRSDialUp("".ToCharArray()));
+            Assert.False(gprs.SysGPRSDialUp("\0".ToCharArray()));
             Assert.Equal(new[] { GPRSNotifyEventType.SYS_GPRS_EVENT_CONNECT_FAILED }, events);
         }
     }
