@@ -10,10 +10,10 @@ namespace SYSLIB
         /// and SetLastError keeps the native error code.
         /// </summary>
         [DllImport("SYSLIB.DLL", EntryPoint="SysGetRFIDPower", SetLastError=true)]
-          private static extern bool ceSysGetRFIDPower(out bool szConnection);
+          private static extern bool ceSysGetRFIDPower(out bool PowerStatus);
 
         [DllImport("SYSLIB.DLL", EntryPoint="SysSetRFIDPower", SetLastError=true)]
-          private static extern bool ceSysSetRFIDPower(bool szConnection);
+          private static extern bool ceSysSetRFIDPower(bool PowerStatus);
 
         /// <summary>
         /// Get/set RFID power.
@@ -23,9 +23,9 @@ namespace SYSLIB
             // Each read calls the native library instead of caching.
             get
             {
-                bool tmp;
-                ceSysGetRFIDPower(out tmp);
-                return tmp;
+                bool Power;
+                ceSysGetRFIDPower(out Power);
+                return Power;
             }
             set
             {

@@ -68,10 +68,10 @@ namespace SYSLIB
     {
         #region GPS Power control function
         [DllImport("SYSLIB.DLL", EntryPoint = "SysGetGPSPower", SetLastError = true)]
-        private static extern bool ceSysGetGPSPower(out bool szConnection);
+        private static extern bool ceSysGetGPSPower(out bool PowerStatus);
 
         [DllImport("SYSLIB.DLL", EntryPoint = "SysSetGPSPower", SetLastError = true)]
-        private static extern bool ceSysSetGPSPower(bool szConnection);
+        private static extern bool ceSysSetGPSPower(bool PowerStatus);
         #endregion
 
         #region GPS Power control Property
@@ -446,7 +446,7 @@ namespace SYSLIB
 		internal delegate void GPRSCallback();
 
 		private GPRSMessageWindow GPRSMsgWnd;
-        internal GPRSNotifyEventArgs e = new GPRSNotifyEventArgs();
+        internal GPRSNotifyEventArgs GPRSNotifyArgs = new GPRSNotifyEventArgs();
 
 		public GPRSControl()
 		{
@@ -478,7 +478,7 @@ namespace SYSLIB
 		private void GetGPRSNotify()
 		{
             if (NotifyEventHandler != null)
-                NotifyEventHandler(this, e);
+                NotifyEventHandler(this, GPRSNotifyArgs);
 		}
         #endregion
     }

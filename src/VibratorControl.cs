@@ -10,10 +10,10 @@ namespace SYSLIB
         /// for Marshal.GetLastWin32Error.
         /// </summary>
         [DllImport("SYSLIB.DLL", EntryPoint="SysGetVibratorPower", SetLastError=true)]
-          private static extern bool ceSysGetVibratorPower(out bool szConnection);
+          private static extern bool ceSysGetVibratorPower(out bool PowerStatus);
 
         [DllImport("SYSLIB.DLL", EntryPoint="SysSetVibratorPower", SetLastError=true)]
-          private static extern bool ceSysSetVibratorPower(bool szConnection);
+          private static extern bool ceSysSetVibratorPower(bool PowerStatus);
 
         /// <summary>
         /// Get/set Vibrator power.
@@ -23,9 +23,9 @@ namespace SYSLIB
             // Queries the device on every read, so no state is held here.
             get
             {
-                bool tmp;
-                ceSysGetVibratorPower(out tmp);
-                return tmp;
+                bool Power;
+                ceSysGetVibratorPower(out Power);
+                return Power;
             }
             set
             {
