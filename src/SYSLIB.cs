@@ -523,9 +523,7 @@ namespace SYSLIB
 
 		protected override void WndProc(ref Message m)
 		{
-			uint message = (uint) m.Msg;
-			
-			switch (message)
+			switch (m.Msg)
 			{
 				case WM_SYS_NOTIFY:
 					this.callback();
@@ -606,7 +604,7 @@ namespace SYSLIB
             {
                 byte Light;
                 SysGetBacklight(out Light);
-                return ((int)Light);
+                return (Light);
             }
             set
             {
@@ -713,21 +711,18 @@ namespace SYSLIB
 
             set
             {
-                byte Mode = (byte)value;
-                SysSetKBDInputMode(Mode);
+                SysSetKBDInputMode((byte)value);
             }
         }
 
         public bool GetKeypadState(VKCode KeyCode, ref bool LockState)
         {
-            UInt32 Tmp = (UInt32)KeyCode;
-            return (SysGetKeypadState(Tmp, ref LockState));
+            return (SysGetKeypadState((uint)KeyCode, ref LockState));
         }
 
         public bool SetKeypadState(VKCode KeyCode, bool LockState)
         {
-            UInt32 Tmp = (UInt32)KeyCode;
-            return (SysSetKeypadState(Tmp, LockState));
+            return (SysSetKeypadState((uint)KeyCode, LockState));
         }
         #endregion
     }
