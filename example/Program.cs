@@ -35,8 +35,9 @@ namespace SYSLIB.Example
             GPRSControl gprs = new GPRSControl();
             gprs.NotifyEventHandler += (sender, e) => Console.WriteLine("  GPRS notification: {0}", e.NotifyEvent);
             Console.WriteLine("GPRS dial-up to {0}:", args[0]);
-            Console.WriteLine("GPRS dial-up answered {0}", gprs.SysGPRSDialUp((args[0] + "\0").ToCharArray()));
-            Console.WriteLine("GPRS hang-up answered {0}", gprs.SysGPRSHangUp((args[0] + "\0").ToCharArray()));
+            char[] connection = (args[0] + "\0").ToCharArray();
+            Console.WriteLine("GPRS dial-up answered {0}", gprs.SysGPRSDialUp(connection));
+            Console.WriteLine("GPRS hang-up answered {0}", gprs.SysGPRSHangUp(connection));
             return (0);
         }
     }
